@@ -151,10 +151,11 @@ public static class Example
         return g;
     }
 
-    static AudioSource Source(string name, GameObject parent)
+    // An AudioSource on the object, with its clip.
+    static AudioSource Source(string clip, GameObject owner)
     {
-        var source = Make(name, parent).AddComponent<AudioSource>();
-        source.clip = new AudioClip { name = name };
+        var source = owner.AddComponent<AudioSource>();
+        source.clip = new AudioClip { name = clip };
         return source;
     }
 
