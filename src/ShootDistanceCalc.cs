@@ -35,6 +35,7 @@ public class ShootDistanceCalc : MonoBehaviour
         {
             gameObject.GetComponent<Animator>().SetBool("isShoot", false);
             gameObject.GetComponent<Animator>().SetBool("isShootToIdle", true);
+            return;
         }
         dist = Vector3.Distance(player.transform.position, gameObject.transform.position);
 
