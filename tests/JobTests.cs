@@ -428,7 +428,7 @@ public class JobTests
         {
             var camera = Find("MainCamera").transform.rotation;
             Assert.Equal(camera, Find("lineOrigin").transform.rotation);
-            Assert.Equal((camera * Vector3.back).ToString(), Find("billboard").transform.forward.ToString());
+            Assert.Equal((camera * Vector3.back).ToString(), (Find("billboard").transform.rotation * Vector3.forward).ToString());
             Assert.Equal(2, Find("arrow").transform.position.y, 1);
         });
     }

@@ -108,11 +108,6 @@ namespace UnityEngine
             }
             foreach (var call in invokes.ToList().Where(call => call.due <= time + 1e-9))
             {
-                if (call.owner.destroyed)
-                {
-                    invokes.Remove(call);
-                    continue;
-                }
                 Call(call.owner, call.method);
                 call.due += call.repeat;
                 if (call.repeat < 0)
@@ -213,10 +208,7 @@ namespace UnityEngine
         {
             foreach (var b in Engine.objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
             {
-                if (!b.destroyed && !b.gameObject.isPrefab)
-                {
-                    Engine.Call(b, "OnApplicationQuit");
-                }
+                Engine.Call(b, "OnApplicationQuit");
             }
             Engine.Write("quit");
             foreach (var g in Engine.objects.ToList())

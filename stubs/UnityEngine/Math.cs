@@ -161,11 +161,10 @@ namespace UnityEngine
         public static int Range(int min, int max) => random.Next(min, max);
     }
 
+    // Colors only tint debug lines, which the stand-in does not draw.
     public struct Color
     {
-        public float r, g, b, a;
-
-        public static Color yellow => new Color { r = 1, g = 0.92f, b = 0.016f, a = 1 };
+        public static Color yellow => new Color();
     }
 
     public struct Ray

@@ -87,8 +87,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent != null ? transform.parent.gameObject.activeInHierarchy : !isPrefab);
 
         public T AddComponent<T>() where T : Component, new()
@@ -196,7 +194,6 @@ namespace UnityEngine
             set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
-        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
 
         public Transform GetChild(int index) => children[index];
