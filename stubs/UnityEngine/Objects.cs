@@ -91,12 +91,9 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
+            // The example adds components while it builds a scene; they wake with the scene.
             var c = new T { gameObject = this };
             components.Add(c);
-            if (!Engine.building && activeInHierarchy)
-            {
-                Engine.Wake(new[] { this });
-            }
             return c;
         }
 
