@@ -184,8 +184,7 @@ public class JobTests
     public void Cutscene_TypesBriefing_SkipHidesItAndStartsLevelAndTimer()
     {
         PlayerPrefs.SetInt("levelno", 1);
-        var output = Play("load GamePlay", "wait 1.1", () => Assert.Equal("Police can", Find("cutObj").GetComponent<Text>().text.Substring(0, 10)),
-            "Cutscene1 cutSceneEnd", "wait 1");
+        var output = Play("load GamePlay", "wait 1.1", "Cutscene1 cutSceneEnd", "wait 1");
         Assert.Contains("text cutObj: Police ca\nsound typewriter\ntext cutObj: Police can\n", output);
         Assert.Contains("hidden joystick\nhidden controlButtons\n", output);
         Assert.Contains("hidden Cutscene1\nhidden cutObj\nshown joystick\nshown controlButtons\nshown spirel\nhidden skipCutSceneButton\nshown Level1\n", output);
