@@ -263,11 +263,12 @@ public static class Example
         levels.cutObj = Make("cutObj", null, false);
         levels.cutObj.AddComponent<Text>();
         levels.cutObj.AddComponent<UITextTypeWriter>();
-        // Levels 1 to 5 and 7 have a cutscene; level 7's is cutscens[5].
-        levels.cutscens = new[] { 1, 2, 3, 4, 5, 7 }.Select(n => Make("Cutscene" + n, null, false)).ToArray();
-        foreach (var cutscene in levels.cutscens)
+        // Level n's cutscene is cutscens[n - 1]; levels 1 to 5 and 7 have one, the other slots stay empty.
+        levels.cutscens = new GameObject[10];
+        foreach (var n in new[] { 1, 2, 3, 4, 5, 7 })
         {
-            cutscene.AddComponent<cutscenManager>().currentScene = cutscene;
+            levels.cutscens[n - 1] = Make("Cutscene" + n, null, false);
+            levels.cutscens[n - 1].AddComponent<cutscenManager>().currentScene = levels.cutscens[n - 1];
         }
         Civilians(levels.cutscens[3]);
 

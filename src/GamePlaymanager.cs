@@ -254,7 +254,7 @@ public class GamePlaymanager : MonoBehaviour
         // Kills beyond that do not trigger completion again.
         if (LevelsManager._instance.enemyLimit == LevelsManager._instance.enemyDeathCounter)
         {
-            StartCoroutine("levelComplete");
+            levelCompletee();
         }
 
     }

@@ -275,9 +275,7 @@ public class LevelsManager : MonoBehaviour
                 break;
             case 7:
                 {
-                    // From level 7 on, the cutscene index does not match level-1: level 7 uses
-                    // [5], and [6] is never used.
-                    cutscens[5].SetActive(true); cutObj.SetActive(true); break;
+                    cutscens[6].SetActive(true); cutObj.SetActive(true); break;
                 }
             case 8:
                 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 using static JobTests;
@@ -23,12 +24,15 @@ public class RuleTests
     }
 
     [Fact]
-    public void Kills_CompleteExactlyAtTheLimitAndNotAgain()
+    public void Kills_CompleteExactlyAtTheLimitAndNotAgain_EvenInTheLastSeconds()
     {
         var output = Level(2, "GamePlaymanager checkEnemyTotalDeath", "wait 3", () => Assert.False(Find("successPanel").activeSelf),
+            "wait 176", () => Assert.Equal("0:2", Find("Timer").GetComponent<Text>().text),
             "GamePlaymanager checkEnemyTotalDeath", "wait 3", "GamePlaymanager checkEnemyTotalDeath", "wait 3");
         Assert.Contains("text deadEnemy: 3\n", output);
+        Assert.Contains("text deadEnemy: 2\nhidden pauseBtn\nhidden timerPanal\nhidden minimapTarget\n", output);
         Assert.Equal(1, Count(output, "complete"));
+        Assert.DoesNotContain("fail", output);
         Assert.DoesNotContain("rateUsPanel", output);
         Assert.Equal(3, PlayerPrefs.GetInt("levelno"));
         Assert.Equal(3, PlayerPrefs.GetInt("totallevels"));
