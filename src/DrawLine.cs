@@ -71,7 +71,7 @@ public class DrawLine: MonoBehaviour
 			dirction = ray.direction;
 			RaycastHit hit;
 
-			if (Physics.Raycast(ray.origin, transform.TransformDirection(dirction), out hit, Mathf.Infinity, ignoreLayerMask))
+			if (Physics.Raycast(ray.origin, dirction, out hit, Mathf.Infinity, ignoreLayerMask))
             {
 				fHitPoint = hit.point;
 				counterFlag = 1;
@@ -124,6 +124,11 @@ public class DrawLine: MonoBehaviour
 	public void spiderButtonPressed()
     {
 		raycast();
+		// A shot that hits nothing leaves the player where they are.
+		if (counterFlag == 0)
+		{
+			return;
+		}
         player.GetComponent<Animator>().SetBool("isSpider", true);
         isPressed = true;
 		isStop = false;
@@ -146,6 +151,8 @@ public class DrawLine: MonoBehaviour
 
 			hitPoint = temp;
 			flagLinePos = true;
+			// Each shot's rope grows again from the hand.
+			counter = 0;
 
 			GamePlaymanager._instance.RopeThroughSound.Play();
 

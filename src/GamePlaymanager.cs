@@ -174,14 +174,14 @@ public class GamePlaymanager : MonoBehaviour
             Debug.Log("fail");
             GamePlayUI._instance.failPanel.SetActive(true);
 
-            // A near-zero time scale freezes gameplay while keeping time nonzero. Invoke still
-            // runs on scaled time, so the 3-second delay lasts a very long real time.
+            // A near-zero time scale freezes gameplay while keeping time nonzero. Invoke runs on
+            // scaled time, so its delay is scaled down to last 3 real seconds.
             Time.timeScale = 0.000001f;
             GamePlayUI._instance.timerPanal.SetActive(false);
             GamePlayUI._instance.pauseBtn.SetActive(false);
             minimapTarget.SetActive(false);
             isStopTime = false;
-            Invoke("levelEndDelay", 3f);
+            Invoke("levelEndDelay", 3f * Time.timeScale);
         }
     }
 
@@ -225,7 +225,7 @@ public class GamePlaymanager : MonoBehaviour
                 totlevels = no;
                 PlayerPrefs.SetInt("totallevels", totlevels);
             }
-            Invoke("levelEndDelay", 3f);
+            Invoke("levelEndDelay", 3f * Time.timeScale);
         }
 
     }

@@ -185,17 +185,15 @@ public class MainMenuManager : MonoBehaviour
         // selection highlight, and the previous highlight is turned off first.
         if (!button.transform.GetChild(0).gameObject.activeSelf)
         {
+            if (ph != null)
+            {
+                ph.SetActive(false);
+            }
+            ch = button.transform.GetChild(1).gameObject;
+            ch.SetActive(true);
+            ph = ch;
             if (SoundManager.instance != null)
             {
-                // The highlight only changes when a SoundManager exists, but the level number is
-                // saved either way.
-                if (ph != null)
-                {
-                    ph.SetActive(false);
-                }
-                ch = button.transform.GetChild(1).gameObject;
-                ch.SetActive(true);
-                ph = ch;
                 SoundManager.instance.playGenralButtonSound();
             }
 

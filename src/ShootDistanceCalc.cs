@@ -52,9 +52,8 @@ public class ShootDistanceCalc : MonoBehaviour
 
     void CurrentRoundShooting()
     {
-        // Counts Update calls, not seconds: each adds 0.01, so the default fireRate of 0.5 takes
-        // 50 calls.
-        nextFire = nextFire + 0.01f;
+        // Counts seconds of game time: the default fireRate of 0.5 is half a second.
+        nextFire = nextFire + Time.deltaTime;
         if (dist < 6f && nextFire >= fireRate)
         {
             
@@ -83,8 +82,8 @@ public class ShootDistanceCalc : MonoBehaviour
 
     void waitForNextRoundFire()
     {
-        // Also per call: the default maxwait of 5 takes about 500 Update calls.
-        waiteForNextRound = waiteForNextRound + 0.01f;
+        // Also in seconds: the default maxwait of 5 is 5 seconds.
+        waiteForNextRound = waiteForNextRound + Time.deltaTime;
         if (waiteForNextRound > maxwait)
         {
             Debug.Log("releasing lock" + waiteForNextRound);

@@ -48,9 +48,8 @@ public class shootingAiCustom : MonoBehaviour
 
     void CurrentRoundShooting()
     {
-        // Counts frames, not seconds. A fireRate of 0.5 means 50 frames between shots, so the pace
-        // follows frame rate.
-        nextFire += 0.01f;
+        // Counts seconds of game time. A fireRate of 0.5 means half a second between shots.
+        nextFire += Time.deltaTime;
 
         // At exactly 6 units, neither the fire branch nor the reset branch runs.
         if (dist < 6 && nextFire >=fireRate )
@@ -63,7 +62,7 @@ public class shootingAiCustom : MonoBehaviour
             
             fireCount +=1;
 
-            // After maxFireCount shots (3) it pauses. maxwait of 5 is 500 frames.
+            // After maxFireCount shots (3) it pauses. maxwait of 5 is 5 seconds.
             if (fireCount >= maxFireCount)
             {
                 fireCount = 0;
@@ -83,7 +82,7 @@ public class shootingAiCustom : MonoBehaviour
 
     void waitForNextRoundFire()
     {
-        waiteForNextRound += 0.01f;
+        waiteForNextRound += Time.deltaTime;
 
         if (waiteForNextRound > maxwait)
         {

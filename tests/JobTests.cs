@@ -231,9 +231,9 @@ public class JobTests
     [Fact]
     public void Kills_CountAndCompleteTheLevelAfterTwoAndAHalfSeconds()
     {
-        var output = Level(1, "GamePlaymanager checkEnemyTotalDeath", "wait 2.3", () => Assert.False(Find("successPanel").activeSelf), "wait 0.3");
+        var output = Level(1, "GamePlaymanager checkEnemyTotalDeath", "wait 2.3", () => Assert.False(Find("successPanel").activeSelf), "wait 3.3");
         Assert.Contains("text deadEnemy: 1\n", output);
-        Assert.Contains("shown rateUsPanel\ncomplete\nshown successPanel\n", output);
+        Assert.Contains("shown rateUsPanel\ncomplete\nshown successPanel\nad unity UNITY_GAME_ID_PLACEHOLDER_2\n", output);
         Assert.Equal(2, PlayerPrefs.GetInt("levelno"));
         Assert.Equal(2, PlayerPrefs.GetInt("totallevels"));
         Assert.True(Time.timeScale < 0.001f);
@@ -353,14 +353,34 @@ public class JobTests
     [Fact]
     public void Rope_HitsWall_GrowsFromHand_PullsPlayerThere_EmptiesShootersHands()
     {
-        var output = Level(1, "DrawLine spiderButtonPressed", "wait 0.5", () =>
+        // The holder's turn doesn't turn the ray; a second shot's rope is drawn to its own, nearer
+        // hit; a shot at the sky pulls nobody.
+        string RopeEnd()
+        {
+            var line = Find("DrawLine").GetComponent<LineRenderer>().ToString();
+            return line.Substring(line.LastIndexOf('('));
+        }
+        string firstEnd = null;
+        var output = Level(1, () => { Find("DrawLine").transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0)); }, "DrawLine spiderButtonPressed", "wait 0.5", () =>
         {
             var line = Find("DrawLine").GetComponent<LineRenderer>().ToString();
             Assert.StartsWith("LineRenderer width 0.1 (0.40, 1.20, 0.00) (0.", line);
         },
-        "wait 7", () => Assert.InRange(Vector3.Distance(Find("Player").transform.position, new Vector3(0, 6.43f, 18.04f)), 0, 0.2f));
+        "wait 7", () =>
+        {
+            Assert.InRange(Vector3.Distance(Find("Player").transform.position, new Vector3(0, 6.43f, 18.04f)), 0, 0.2f);
+            firstEnd = RopeEnd();
+            Find("wall").transform.position = new Vector3(0, 6.7f, 19.5f);
+        },
+        "DrawLine spiderButtonPressed", "wait 5", () =>
+        {
+            Assert.NotEqual(firstEnd, RopeEnd());
+            Find("wall").SetActive(false);
+        },
+        "DrawLine spiderButtonPressed", "wait 3");
         Assert.Contains("name\twall\nhidden pistol\nshown rifle\nfor0\nhidden rifle\nshown shotgun\nfor1\nhidden shotgun\nshown emptyHands\nfor2\nanim Player isSpider=True\nsound RopeThroughSound\n", output);
         Assert.Contains("finished\nanim Player isSpider=False\n", output);
+        Assert.Equal(2, Count(output, "anim Player isSpider=True"));
     }
 
     [Fact]
@@ -394,9 +414,9 @@ public class JobTests
     [Fact]
     public void Shooters_FireRoundsInRange_DeadShooterStops()
     {
-        var output = Level(1, "wait 6", "Shooter1 currentHealth 0", "wait 18");
+        var output = Level(1, "wait 6", "Shooter1 currentHealth 0", "wait 4");
         Assert.Equal(3, Count(output, "shot gun1 at (0.00, 1.00, 0.00)"));
-        Assert.Equal(4, Count(output, "shot gun2 at (0.00, 1.00, 0.00)"));
+        Assert.Equal(6, Count(output, "shot gun2 at (0.00, 1.00, 0.00)"));
         Assert.Contains("anim Shooter1 isShootToIdle=True\n", output);
         Assert.Contains("sound gunShot1\n", output);
     }

@@ -15,10 +15,10 @@ public class RuleTests
     [Fact]
     public void Timer_RollsOverFromMZeroToFiftyNine_FailsAtZeroZeroAndNotBefore()
     {
-        var output = Level(3, "wait 182");
+        var output = Level(3, "wait 185");
         Assert.Contains("text Timer: 3:0\ntext Timer: 2:59\n", output);
         Assert.Contains("text Timer: 1:0\ntext Timer: 0:59\n", output);
-        Assert.Contains("text Timer: 0:1\ntext Timer: 0:0\nfail\nshown failPanel\nhidden timerPanal\nhidden pauseBtn\nhidden minimapTarget\n", output);
+        Assert.Contains("text Timer: 0:1\ntext Timer: 0:0\nfail\nshown failPanel\nhidden timerPanal\nhidden pauseBtn\nhidden minimapTarget\nad admob ADMOB_INTERSTITIAL_ID_PLACEHOLDER_2\n", output);
         Assert.Equal(1, Count(output, "fail"));
         Assert.DoesNotContain("text Timer: 0:-1", output);
     }
@@ -43,7 +43,7 @@ public class RuleTests
     {
         var output = Level(1, () => { Find("Player").transform.position = new Vector3(0, 0, -2); }, "wait 3",
             () => Assert.False(Find("Shooter1").GetComponent<Animator>().GetBool("isShootToIdle")),
-            () => { Find("Player").transform.position = new Vector3(0, 0, -2.01f); }, "wait 18");
+            () => { Find("Player").transform.position = new Vector3(0, 0, -2.01f); }, "wait 3");
         Assert.DoesNotContain("shot gun1", output);
         Assert.Contains("anim Shooter1 isShootToIdle=True\n", output);
         Assert.Equal(3, Count(output, "shot gun2 at (0.00, 1.00, 0.00)"));
