@@ -16,10 +16,9 @@ public class EnemyHealth : MonoBehaviour
 
 	}
 
-	public void showCurrentHealth(float ch, float mh)
+	public void showCurrentHealth(float currentHealth, float maxHealth)
 	{
 		// Fill ratio in the 0 to 1 range; for example, 30 of 120 gives 0.25.
-		ch /= mh;
-		this.GetComponent<UnityEngine.UI.Image>().fillAmount = ch;
+		this.GetComponent<UnityEngine.UI.Image>().fillAmount = currentHealth / maxHealth;
 	}
 }

@@ -259,7 +259,7 @@ public class GamePlaymanager : MonoBehaviour
 
     }
 
-    IEnumerator lvl6CutScenee()
+    IEnumerator lvl6CutScene()
     {
         yield return new WaitForSeconds(3f);
         character.transform.position = LevelsManager._instance.characterSpawnPoint[0].transform.position;

@@ -15,7 +15,7 @@ public class LevelsManager : MonoBehaviour
     public GameObject[] playerControls;
     public int enemyDeathCounter;
     public int companionDeathCounter;
-    bl_MiniMapItem[] mmi;
+    bl_MiniMapItem[] miniMapItems;
     public Text limitText;
     public int levelNo;
     public GameObject[] cutscens;

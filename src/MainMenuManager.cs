@@ -176,8 +176,8 @@ public class MainMenuManager : MonoBehaviour
 
     }
 
-    GameObject ph;
-    GameObject ch;
+    GameObject previousHighlight;
+    GameObject currentHighlight;
 
     public void currentLevelNo(GameObject button)
     {
@@ -185,13 +185,13 @@ public class MainMenuManager : MonoBehaviour
         // selection highlight, and the previous highlight is turned off first.
         if (!button.transform.GetChild(0).gameObject.activeSelf)
         {
-            if (ph != null)
+            if (previousHighlight != null)
             {
-                ph.SetActive(false);
+                previousHighlight.SetActive(false);
             }
-            ch = button.transform.GetChild(1).gameObject;
-            ch.SetActive(true);
-            ph = ch;
+            currentHighlight = button.transform.GetChild(1).gameObject;
+            currentHighlight.SetActive(true);
+            previousHighlight = currentHighlight;
             if (SoundManager.instance != null)
             {
                 SoundManager.instance.playGenralButtonSound();
@@ -335,9 +335,9 @@ public class MainMenuManager : MonoBehaviour
     }
     public void loadLevelToNextScene()
     {
-        StartCoroutine(loadAsyncronously1());
+        StartCoroutine(loadNextSceneAsyncronously());
     }
-    IEnumerator loadAsyncronously1()
+    IEnumerator loadNextSceneAsyncronously()
     {
         AsyncOperation operation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("GamePlay");
 
