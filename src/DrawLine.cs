@@ -144,12 +144,10 @@ public class DrawLine: MonoBehaviour
 		if (!flagLinePos)
 		{
 			 hitPoint = fHitPoint;
-			Vector3 temp = hitPoint;
 
 			// The rope end is drawn 2 units above the hit point, captured once per shot.
-			temp.y = hitPoint.y + 2f;
+			hitPoint.y += 2f;
 
-			hitPoint = temp;
 			flagLinePos = true;
 			// Each shot's rope grows again from the hand.
 			counter = 0;

@@ -98,7 +98,7 @@ public class InvectorJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHa
         }
         // The clamp keeps the knob within a circle of radius MovementRange around its start
         // position.
-        transform.position = Vector3.ClampMagnitude(new Vector3(newPos.x, newPos.y, newPos.z), MovementRange) + m_StartPos;
+        transform.position = Vector3.ClampMagnitude(newPos, MovementRange) + m_StartPos;
         UpdateVirtualAxes(transform.position);
     }
     void waitForReleaseCmaera()

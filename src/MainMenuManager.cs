@@ -323,8 +323,7 @@ public class MainMenuManager : MonoBehaviour
                 // reach 100%. For example, 0.45 shows as 50%.
                 float progress = Mathf.Clamp01(operation.progress / 0.9f);
                 slider.value = progress;
-                float fvalue = progress * 100;
-                int prog = (int)fvalue;
+                int prog = (int)(progress * 100);
                 loadingText.text = prog + "%";
                 yield return null;
                 // The flag is set inside the loop after the first yield, so it is already true by
@@ -346,8 +345,7 @@ public class MainMenuManager : MonoBehaviour
         {
             float progress = Mathf.Clamp01(operation.progress / 0.9f);
             slider.value = progress;
-            float fvalue = progress * 100;
-            int prog = (int)fvalue;
+            int prog = (int)(progress * 100);
             loadingText.text = prog + "%";
             yield return null;
         }
