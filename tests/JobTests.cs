@@ -253,10 +253,13 @@ public class JobTests
     [Fact]
     public void LevelEndTaps_MainMenuRestartsAndNext()
     {
+        // next is tapped half a second after the success panel, before the level-end delay is over.
         var output = Level(1, "GamePlaymanager checkEnemyTotalDeath", "wait 3", "GamePlayUI next", "wait 0.1",
-            () => Assert.False(Find("lock2").activeSelf), "show levelSelectionPanel");
+            () => Assert.False(Find("lock2").activeSelf), "show levelSelectionPanel", () => Assert.Equal(0, PlayerPrefs.GetInt("levelselection")),
+            "MainMenuManager Next", "wait 1", "Cutscene2 cutSceneEnd", "wait 2.1");
         Assert.Contains("levelSelectionPanel active", output);
-        Assert.Equal(0, PlayerPrefs.GetInt("levelselection"));
+        Assert.Contains("scene MainMenu\n", output.Substring(output.IndexOf("shown successPanel"), 80));
+        Assert.Contains("text Timer: 3:1\ntext Timer: 3:0\n", output.Substring(output.IndexOf("shown Cutscene2")));
         output = Level(1, "GamePlaymanager checkEnemyTotalDeath", "wait 3", "GamePlayUI levelCompRestart", "wait 0.1");
         Assert.Contains("scene GamePlay\nshown skipCutSceneButton\nshown Cutscene1\n", output.Substring(output.IndexOf("shown successPanel")));
         Assert.Equal(1, PlayerPrefs.GetInt("levelno"));

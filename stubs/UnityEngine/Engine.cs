@@ -79,6 +79,12 @@ namespace UnityEngine
         {
             frame++;
             time += Time.deltaTime;
+            if (pendingScene is (int loadIndex, null))
+            {
+                // As in Unity, a scene asked for with LoadScene is swapped in before any script of the old scene runs again.
+                Load(loadIndex);
+                return;
+            }
             Input.current = Input.next;
             Input.next = new HashSet<KeyCode>();
             foreach (var b in Behaviours(objects).Where(b => b.enabled && b.awoken && !b.started))
@@ -125,19 +131,16 @@ namespace UnityEngine
                 Remove(g);
             }
             destroying.Clear();
-            if (pendingScene is (int index, var operation))
+            if (pendingScene is (int index, AsyncOperation operation))
             {
-                if (operation != null && operation.progress < 0.9f)
+                if (operation.progress < 0.9f)
                 {
                     operation.progress = Math.Min(0.9f, operation.progress + 0.3f);
                 }
                 else
                 {
                     Load(index);
-                    if (operation != null)
-                    {
-                        operation.isDone = true;
-                    }
+                    operation.isDone = true;
                 }
             }
         }
@@ -265,7 +268,7 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        // The load happens at the end of the frame.
+        // The load happens at the start of the next frame; that frame runs no script.
         public static void LoadScene(int sceneBuildIndex) => Engine.pendingScene = (sceneBuildIndex, null);
         public static void LoadScene(string sceneName) => LoadScene(IndexOf(sceneName));
 
